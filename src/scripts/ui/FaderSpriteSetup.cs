@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class FaderSpriteSetup: MonoBehaviour
+{
+    // Initialize
+    void Start()
+    {
+        GetComponent<Image>().sprite = GameSpriteProvider.GetPlane();
+
+        Destroy(this);
+    }
+}
