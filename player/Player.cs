@@ -82,6 +82,8 @@ public static class Player
         Vector3 aMarkAt = aMark.transform.localPosition;
         Image aFader = Scene.Fader.GetComponent<Image>();
 
+        SortedSet<string> aColors = new SortedSet<string>();
+
         aText.AppendLine("field:");
         for (int y = 19; 0 <= y; y--)
         {
@@ -89,12 +91,17 @@ public static class Player
             {
                 bool isMark = aMark.enabled && aMarkAt.x == x && aMarkAt.y == y;
                 SpriteRenderer aCell = Scene.Field.transform.Find("GameCell_" + x.ToString("D2") + "_" + y.ToString("D2"))?.GetComponent<SpriteRenderer>();
+                if (aCell != null)
+                {
+                    aColors.Add(Hex(aCell.color));
+                }
                 aText.Append(isMark ? (Dark(aMark.color) ? 'X' : 'O') : aCell == null ? ' ' : Dark(aCell.color) ? '#' : '.');
             }
             aText.AppendLine();
         }
+        aText.AppendLine("field colours: " + string.Join(" ", aColors));
         aText.AppendLine(aMark.enabled
-            ? $"mark: {(Dark(aMark.color) ? "dark" : "light")}, shape {Array.IndexOf(GameSpriteProvider.GetMarks(), aMark.sprite)}, at {aMarkAt.x},{aMarkAt.y}"
+            ? $"mark: {(Dark(aMark.color) ? "dark" : "light")} {Hex(aMark.color)}, shape {Array.IndexOf(GameSpriteProvider.GetMarks(), aMark.sprite)}, at {aMarkAt.x},{aMarkAt.y}"
             : $"mark: hidden, shape {Array.IndexOf(GameSpriteProvider.GetMarks(), aMark.sprite)}");
         aText.AppendLine("timer: " + Reading(Scene.MainPanel.transform.Find("TimerDisplay").GetComponent<NumberDisplay>()));
         aText.AppendLine("screen: " + (!aFader.enabled || aFader.color.a == 0 ? "clear" : aFader.color.a == 1 ? "covered" : "fading"));
@@ -164,6 +171,8 @@ public static class Player
 
         return aText.Substring(0, 2) + "." + aText.Substring(2);
     }
+
+    static string Hex(Color theColor) => "#" + string.Concat(new[] { theColor.r, theColor.g, theColor.b }.Select(c => Mathf.RoundToInt(c * 255).ToString("X2")));
 
     static bool Dark(Color theColor) => theColor.r * 0.299f + theColor.g * 0.587f + theColor.b * 0.114f < 0.5f;
 
