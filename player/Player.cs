@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public static class Player
 {
     static readonly string[] theMainButtons = { "Quit", "Help", "Record", "Start", "Prefs", "Audio", "WinSize" };
+    static readonly string[] theInputButtons = { "Up", "Right", "Down", "Left", "Submit", "void" };
 
     public static void Main()
     {
@@ -35,6 +36,11 @@ public static class Player
         }
         if (aCommand == "press" && 1 < aWords.Length)
         {
+            string aWrong = aWords.Skip(1).FirstOrDefault(w => !theInputButtons.Contains(w));
+            if (aWrong != null)
+            {
+                return "no input button " + aWrong + "\n";
+            }
             Host.Press(aWords.Skip(1).ToArray());
             return Pause();
         }
