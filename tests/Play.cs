@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Drives the scene that player/ lays out with the player's own commands, each test on a fresh data folder.
-public abstract class Play
+public abstract class Play : IDisposable
 {
     static readonly (string, int, int)[] theMoves = { ("Up", 0, 1), ("Right", 1, 0), ("Down", 0, -1), ("Left", -1, 0) };
 
@@ -16,6 +16,8 @@ public abstract class Play
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Path.GetTempPath(), "maze-test-" + Guid.NewGuid()));
         Scene.Load();
     }
+
+    public void Dispose() => Directory.Delete(UnityEngine.Host.DataPath, true);
 
     protected static string Do(params string[] theCommands) => string.Concat(theCommands.Select(Player.Run));
 

@@ -109,6 +109,7 @@ namespace UnityEngine
 
     public static class Application
     {
+        // The version of the project's settings, which are not in the repository.
         public static string version => "1.0";
         public static bool isEditor => false;
         public static string persistentDataPath => Host.DataPath;
