@@ -67,7 +67,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Clamp(int theValue, int theMin, int theMax) => Math.Clamp(theValue, theMin, theMax);
-        public static float Clamp(float theValue, float theMin, float theMax) => Math.Clamp(theValue, theMin, theMax);
         public static float Clamp01(float theValue) => Math.Clamp(theValue, 0f, 1f);
         public static float Log(float theValue, float theBase) => (float)Math.Log(theValue, theBase);
         public static float Pow(float theValue, float thePower) => (float)Math.Pow(theValue, thePower);
