@@ -104,7 +104,7 @@ public static class Scene
         AudioVolumeManager aVolume = Setting.AddComponent<AudioVolumeManager>();
         aVolume.itsPrefsKey = "UserPrefs_AudioVolume";
         aVolume.itsDefaultPosition = 800;
-        AudioVolumeSettingSd aVolumeSetting = Setting.AddComponent<AudioVolumeSettingSd>();
+        AudioVolumeSetting aVolumeSetting = Setting.AddComponent<AudioVolumeSetting>();
         AudioSource aLoop = Setting.AddComponent<AudioSource>();
         aLoop.clip = Clip("test");
         aLoop.loop = true;

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class AudioVolumeSettingSd : MonoBehaviour
+public class AudioVolumeSetting : MonoBehaviour
 {
     public Slider   itsAudioVolumeSlider;
     public Text     itsAudioVolumeDisplay;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class SettingManager : MonoBehaviour
 {
     FieldColorManager   itsColorManager;
-    AudioVolumeSettingSd  itsAudioSetting;
+    AudioVolumeSetting  itsAudioSetting;
     ScreenSizeSelectorTg  itsScreenSizeSetting;
 
     GameObject  itsPanel;
@@ -37,7 +37,7 @@ public class SettingManager : MonoBehaviour
         Sprite  aPlaneSprite = GameSpriteProvider.GetPlane();
 
         itsColorManager = GetComponent<FieldColorManager>();
-        itsAudioSetting = GetComponent<AudioVolumeSettingSd>();
+        itsAudioSetting = GetComponent<AudioVolumeSetting>();
         itsScreenSizeSetting = GetComponent<ScreenSizeSelectorTg>();
 
 
