@@ -187,7 +187,7 @@ public class GameFieldController : MonoBehaviour
 
                 if (1 < theLinkCount)
                 {
-                    theCellResult     = 2;;
+                    theCellResult     = 2;
                 }
                 else if (theLinkCount == 1)
                 {
@@ -265,37 +265,37 @@ public class GameFieldController : MonoBehaviour
         int    theIndex;
         int[]  theLinkTable               = new int[400];
         int    theLinkCount;
-        int    currentX                   = -1;
-        int    currentY                   = -1;
-        int    currentZ                   = -1;
+        int    theCurrentCell             = -1;
+        int    theCurrentX                = -1;
+        int    theCurrentY                = -1;
         while (true)
         {
             theLinkCount                  = 0;
             if ((Random.value < 0.88f) &&
-                (0<=currentX))
+                (0<=theCurrentCell))
             {
-                if ((currentY<19) &&
-                    (theWorkTable[currentX+ 1] == 1))
+                if ((theCurrentX<19) &&
+                    (theWorkTable[theCurrentCell+ 1] == 1))
                 {
-                    theLinkTable[theLinkCount] = currentX+ 1;
+                    theLinkTable[theLinkCount] = theCurrentCell+ 1;
                     theLinkCount++;
                 }
-                if ((0<currentY) &&
-                    (theWorkTable[currentX- 1] == 1))
+                if ((0<theCurrentX) &&
+                    (theWorkTable[theCurrentCell- 1] == 1))
                 {
-                    theLinkTable[theLinkCount] = currentX- 1;
+                    theLinkTable[theLinkCount] = theCurrentCell- 1;
                     theLinkCount++;
                 }
-                if ((currentZ<19) &&
-                    (theWorkTable[currentX+20] == 1))
+                if ((theCurrentY<19) &&
+                    (theWorkTable[theCurrentCell+20] == 1))
                 {
-                    theLinkTable[theLinkCount] = currentX+20;
+                    theLinkTable[theLinkCount] = theCurrentCell+20;
                     theLinkCount++;
                 }
-                if ((0<currentZ) &&
-                    (theWorkTable[currentX-20] == 1))
+                if ((0<theCurrentY) &&
+                    (theWorkTable[theCurrentCell-20] == 1))
                 {
-                    theLinkTable[theLinkCount] = currentX-20;
+                    theLinkTable[theLinkCount] = theCurrentCell-20;
                     theLinkCount++;
                 }
             }
@@ -315,31 +315,31 @@ public class GameFieldController : MonoBehaviour
                 break;
             }
 
-            currentX                      = theLinkTable[Random.Range(0,
+            theCurrentCell                = theLinkTable[Random.Range(0,
                                                                       theLinkCount)];
-            theWorkTable[currentX]        = 3;
-            currentY                      = currentX%20;
-            currentZ                      = currentX/20;
-            if (currentY<19)
-                theWorkTable[currentX+ 1] = TestNextCell(currentX+ 1);
-            if (0<currentY)
-                theWorkTable[currentX- 1] = TestNextCell(currentX- 1);
-            if (currentZ<19)
-                theWorkTable[currentX+20] = TestNextCell(currentX+20);
-            if (0<currentZ)
-                theWorkTable[currentX-20] = TestNextCell(currentX-20);
-            if ((currentY<19) &&
-                (currentZ<19))
-                theWorkTable[currentX+21] = TestNextCell(currentX+21);
-            if ((0<currentY) &&
-                (currentZ<19))
-                theWorkTable[currentX+19] = TestNextCell(currentX+19);
-            if ((currentY<19) &&
-                (0<currentZ))
-                theWorkTable[currentX-19] = TestNextCell(currentX-19);
-            if ((0<currentY) &&
-                (0<currentZ))
-                theWorkTable[currentX-21] = TestNextCell(currentX-21);
+            theWorkTable[theCurrentCell]  = 3;
+            theCurrentX                   = theCurrentCell%20;
+            theCurrentY                   = theCurrentCell/20;
+            if (theCurrentX<19)
+                theWorkTable[theCurrentCell+ 1] = TestNextCell(theCurrentCell+ 1);
+            if (0<theCurrentX)
+                theWorkTable[theCurrentCell- 1] = TestNextCell(theCurrentCell- 1);
+            if (theCurrentY<19)
+                theWorkTable[theCurrentCell+20] = TestNextCell(theCurrentCell+20);
+            if (0<theCurrentY)
+                theWorkTable[theCurrentCell-20] = TestNextCell(theCurrentCell-20);
+            if ((theCurrentX<19) &&
+                (theCurrentY<19))
+                theWorkTable[theCurrentCell+21] = TestNextCell(theCurrentCell+21);
+            if ((0<theCurrentX) &&
+                (theCurrentY<19))
+                theWorkTable[theCurrentCell+19] = TestNextCell(theCurrentCell+19);
+            if ((theCurrentX<19) &&
+                (0<theCurrentY))
+                theWorkTable[theCurrentCell-19] = TestNextCell(theCurrentCell-19);
+            if ((0<theCurrentX) &&
+                (0<theCurrentY))
+                theWorkTable[theCurrentCell-21] = TestNextCell(theCurrentCell-21);
         }
 
 
