@@ -105,23 +105,23 @@ public class GameSpriteProvider : MonoBehaviour
                                                   theSpriteMeshType);
 
 
-        // GameEndUI sprites
+        // Button sprites
         Rect theButtonRect;
-        for (int theIndexY=0; theIndexY<8; theIndexY++)
+        for (int theIndexX=0; theIndexX<8; theIndexX++)
         {
-            for (int theIndexX=0; theIndexX<4; theIndexX++)
+            for (int theIndexY=0; theIndexY<4; theIndexY++)
             {
-                theButtonRect            = new Rect(2f+(60f+4f)*theIndexY,
-                                                    256f-(60f+2f)-theIndexX*64f,
+                theButtonRect            = new Rect(2f+(60f+4f)*theIndexX,
+                                                    256f-(60f+2f)-theIndexY*64f,
                                                     60f,
                                                     60f);
-                itsButtonSprites[theIndexY*4+
-                                 theIndexX] = Sprite.
+                itsButtonSprites[theIndexX*4+
+                                 theIndexY] = Sprite.
                                            Create(itsBaseTexture,
                                                   theButtonRect,
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
             }
         }
@@ -133,7 +133,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                            32f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsCheckboxSprites[1]            = Sprite.
                                            Create(itsBaseTexture,
@@ -143,7 +143,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                            16f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsSliderSprites[0]              = Sprite.
                                            Create(itsBaseTexture,
@@ -153,7 +153,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                            36f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType,
                                                   thePivotBorder48);
         itsSliderSprites[1]              = itsSliderSprites[0];
@@ -165,7 +165,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                            32f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsToggleSprites[0]              = Sprite.
                                            Create(itsBaseTexture,
@@ -175,7 +175,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                            32f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsToggleSprites[1]              = Sprite.
                                            Create(itsBaseTexture,
@@ -185,7 +185,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                            16f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         Rect theTabRect;
         for (int theIndex=0; theIndex<5; theIndex++)
@@ -199,7 +199,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                   theTabRect,
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType,
                                                   thePivotBorder48);
         }
@@ -208,7 +208,7 @@ public class GameSpriteProvider : MonoBehaviour
                                                   new Rect(128f+2f, 256f+2f, 28f, 28f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType,
                                                   thePivotBorder48);
         itsRecordLabelSprite             = Sprite.
@@ -216,42 +216,42 @@ public class GameSpriteProvider : MonoBehaviour
                                                   new Rect(2f, 320f+64f+2f, 252f, 60f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsRecordMarkSprite              = Sprite.
                                            Create(itsBaseTexture,
                                                   new Rect(448f+2f, 466f-28f-30f, 60f, 30f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsPrefsLabelSprite              = Sprite.
                                            Create(itsBaseTexture,
                                                   new Rect(352f+2f, 370f, 124f, 36f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsAudioLabelSprite              = Sprite.
                                            Create(itsBaseTexture,
                                                   new Rect(256f+2f, 370f, 92f, 36f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsWinSizeLabelSprite            = Sprite.
                                            Create(itsBaseTexture,
                                                   new Rect(256f+2f, 410f, 188f, 36f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
         itsTitleSprite                   = Sprite.
                                            Create(itsBaseTexture,
                                                   new Rect(2f, 322f, 252f, 60f),
                                                   thePivotCenter,
                                                   theSpritePPU_HD,
-                                                  0,
+                                                  theExtrudeEdges,
                                                   theSpriteMeshType);
     }
     public static Sprite[] GetMarks()
