@@ -58,7 +58,7 @@ public class HelpManager : MonoBehaviour
         float   aUnit;
         SpriteMeshType  aMesh;
         
-        int m10;
+        int     aPage;
         Rect    aRect;
 
         itsHelpContents = new Sprite[4];
@@ -69,14 +69,14 @@ public class HelpManager : MonoBehaviour
 
         aTexture = AlphaTextureUtil.MakeWhiteTexture(itsAlphaTexture);
 
-        for(int m0 = 0; m0 < 2; m0 ++)
+        for(int aColumn = 0; aColumn < 2; aColumn ++)
         {
-            for(int m1 = 0; m1 < 2; m1 ++)
+            for(int aRow = 0; aRow < 2; aRow ++)
             {
-                m10 = m1 * 2 + m0;
+                aPage = aRow * 2 + aColumn;
 
-                aRect = new Rect(m0 * 512 + 1, 544 - m1 * 480, 510, 480);
-                itsHelpContents[m10] = Sprite.Create(aTexture, aRect, aPivot, aUnit, 0, aMesh);
+                aRect = new Rect(aColumn * 512 + 1, 544 - aRow * 480, 510, 480);
+                itsHelpContents[aPage] = Sprite.Create(aTexture, aRect, aPivot, aUnit, 0, aMesh);
             }
         }
 
