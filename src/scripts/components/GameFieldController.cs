@@ -362,7 +362,7 @@ public class GameFieldController : MonoBehaviour
         switch(theDirection)
         {
             case 0:
-                // Back
+                // Upper
                 if ((theY < 19) &&
                     (itsMazeMap[itsCurrentPosition+20] == 0))
                     theResult             = true;
@@ -374,7 +374,7 @@ public class GameFieldController : MonoBehaviour
                     theResult             = true;
                 break;
             case 2:
-                // Forward
+                // Lower
                 if ((0 < theY) &&
                     (itsMazeMap[itsCurrentPosition-20] == 0))
                     theResult             = true;
